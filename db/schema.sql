@@ -1,0 +1,4 @@
+CREATE TABLE Item (Id INTEGER PRIMARY KEY, CatalogNo TEXT, Description TEXT, LangCC TEXT, PrintCatalog BLOB);
+CREATE TABLE Purchasing (Id INTEGER PRIMARY KEY, PurcasheDate TEXT, MemberID INTEGER);
+CREATE TABLE PurchasingItem (PurchId INTEGER, Id INTEGER, Quintity INTEGER, PRIMARY KEY (PurchId, Id));
+CREATE TABLE tMember (member_id INTEGER PRIMARY KEY, email TEXT);
