@@ -125,6 +125,8 @@ public partial class tests : System.Web.UI.Page
             po.PurcasheDate = DateTime.Now;
             po.MemberID = memberID;
             po.Id = Convert.ToInt32(nextOrderID);
+            db.Connection.Open();
+            using var tx = db.Transaction = db.Connection.BeginTransaction();
             db.Purchasings.InsertOnSubmit(po);
             // The order row is saved first so that it exists before the items that point to it
             // through PurchId are inserted.
@@ -140,13 +142,14 @@ public partial class tests : System.Web.UI.Page
             }
 
             db.SubmitChanges();
+            tx.Commit();
 
             string retVal = po.Id.ToString();
         }
         catch (Exception ex)
         {
             mError err = new mError(ex.Message);
-            err.GetJson();
+            Response.Write(err.GetJson());
         }
     }
 }
