@@ -124,7 +124,7 @@ public partial class tests : System.Web.UI.Page
             Purchasing po = new Purchasing();
             po.PurcasheDate = DateTime.Now;
             po.MemberID = memberID;
-            po.Id = Convert.ToInt32(nextOrderID);
+            po.Id = nextOrderID;
             db.Connection.Open();
             using var tx = db.Transaction = db.Connection.BeginTransaction();
             db.Purchasings.InsertOnSubmit(po);
@@ -137,7 +137,7 @@ public partial class tests : System.Web.UI.Page
             foreach (PurchasingItem i in cartItem)
             {
                 // Every cart item is tied to the id just saved for this order.
-                i.PurchId = (Int32?)po.Id;
+                i.PurchId = po.Id;
                 db.PurchasingItems.InsertOnSubmit(i);
             }
 
