@@ -115,8 +115,7 @@ public partial class tests : System.Web.UI.Page
             // otherwise a max of 932 becomes 933.
             int nextOrderID = maxID != null ? (int)maxID : 0;
 
-            mOrderToAdd model = new mOrderToAdd();
-            model = JsonConvert.DeserializeObject<mOrderToAdd>(dataParams);
+            mOrderToAdd model = JsonConvert.DeserializeObject<mOrderToAdd>(dataParams);
             int memberID = Convert.ToInt32(model.mId);
             var token = model.token;
 
